@@ -218,19 +218,7 @@ public class Opponent_AI : MonoBehaviour
         }
 
         if (obj.gameObject.tag.Equals("Bullet")) // when enemy hits player bullet
-        {
-            // dest_ is set at once in explodeSelf, so further hits during the delay do not spawn
-            // another explosion.
-            if (!dest_)
-            {
-                // power_ 3 means the third hit explodes: 3 to 2, 2 to 1, then the hit at 1
-                // triggers explodeSelf.
-                if (power_ > 1)
-                    power_--;
-                else
-                    StartCoroutine(explodeSelf());
-            }
-        }
+            GetHit();
 
     }
 
@@ -240,14 +228,24 @@ public class Opponent_AI : MonoBehaviour
     public virtual void OnTriggerEnter(Collider obj)
     {
         if (obj.gameObject.tag.Equals("Bullet"))
+            GetHit();
+    }
+
+    /// <summary>
+    /// A bullet, punch or kick (BikeControl sends GetHit) takes one of power_.
+    /// </summary>
+    public virtual void GetHit()
+    {
+        // dest_ is set at once in explodeSelf, so further hits during the delay do not spawn
+        // another explosion.
+        if (!dest_)
         {
-            if (!dest_)
-            {
-                if (power_ > 1)
-                    power_--;
-                else
-                    StartCoroutine(explodeSelf());
-            }
+            // power_ 3 means the third hit explodes: 3 to 2, 2 to 1, then the hit at 1
+            // triggers explodeSelf.
+            if (power_ > 1)
+                power_--;
+            else
+                StartCoroutine(explodeSelf());
         }
     }
 

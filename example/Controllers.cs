@@ -1,0 +1,55 @@
+// Plays the part of the bike's and the rider's animator controllers, which are assets that can't be had here:
+// picks each state from the parameters the scripts set, ends each clip after its length and fires its
+// animation events, as SendMessage to the animator's object.
+using UnityEngine;
+
+public class PlayedController : RuntimeAnimatorController
+{
+	readonly bool rider;
+	public PlayedController(bool rider) { this.rider = rider; }
+
+	public override void Evaluate(Animator a)
+	{
+		int special = a.GetInteger("special"), hit = a.GetInteger("Hit");
+		if (!rider && a.GetBool("crash"))
+		{
+			a.Play("crash");
+			return;
+		}
+		switch (a.state)
+		{
+			case "": a.Play(rider ? "Blend Tree" : "drivestart"); break;
+			case "drivestart": Clip(a, 1); break;
+			case "Blend Tree":
+				bool fight = !rider || special == 5;
+				if (special == 25) a.Play("Nitro");
+				else if (special >= 1 && special <= 4) a.Play("Action");
+				else if (rider && special == 5 && hit == 3) a.Play("MotorbikeShoot");
+				else if (fight && hit == 1) a.Play("punch");
+				else if (fight && hit == 2) a.Play("kick");
+				break;
+			case "Nitro": if (special != 25) a.Play("Blend Tree"); break;
+			case "Action": Clip(a, 1); break;
+			case "punch":
+				if (rider) Clip(a, 0.5f);
+				else Clip(a, 0.5f, "Blend Tree", (0f, "HitEnemyLeft"), (0.45f, "HitEnemyLeftFalse"));
+				break;
+			case "kick":
+				if (rider) Clip(a, 0.5f);
+				else Clip(a, 0.5f, "Blend Tree", (0f, "HitEnemyRight"), (0.45f, "HitEnemyRightFalse"));
+				break;
+			case "MotorbikeShoot":
+				Clip(a, 1, "holster", (0.1f, "IKEnable"), (0.2f, "GunEnable"), (0.5f, "FireGun"), (0.8f, "GunDisable"), (0.9f, "IKEnable"));
+				break;
+			case "holster": Clip(a, 0.1f); break;
+		}
+	}
+
+	/// <summary>Fires the events the last frame passed over, and goes on to the next state at the clip's end.</summary>
+	static void Clip(Animator a, float length, string next = "Blend Tree", params (float at, string name)[] events)
+	{
+		foreach (var (at, name) in events)
+			if (at >= a.stateTime - Time.deltaTime && at < a.stateTime) a.gameObject.SendMessage(name);
+		if (a.stateTime >= length) a.Play(next);
+	}
+}
