@@ -66,7 +66,11 @@ public class Commands
 					else target.SendMessage(a[2]);
 					break;
 				case "show": Show(); break;
-				case "where": Where(Find(a[1])); break;
+				case "where":
+					var found = Engine.scene.Where(g => g.name == a[1] || g.name.StartsWith(a[1] + "(")).ToList();
+					if (found.Count == 0) Find(a[1]);
+					found.ForEach(Where);
+					break;
 				case "prefs": foreach (string p in PlayerPrefs.Lines()) Engine.Log(p, false); break;
 				case "quit": done = true; break;
 				default: Engine.Log($"unknown command {a[0]}", false); break;

@@ -70,7 +70,7 @@ public static class Scenes
 
 	static SmoothFollow Camera(float x, Transform target)
 	{
-		var follow = Add<SmoothFollow>(Obj("Main Camera", x, 3, -10, tag: "MainCamera"));
+		var follow = Add<SmoothFollow>(Obj("MainCamera", x, 3, -10, tag: "MainCamera"));
 		follow.target = target;
 		follow.distance_set = 4;
 		follow.distanceDamping = 1;
