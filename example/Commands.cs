@@ -23,6 +23,7 @@ public class Commands
 		Engine.quitting = false;
 		Time.timeScale = 1;
 		Engine.finger = null;
+		Input.acceleration = Vector3.zero;
 		Engine.Load(scene);
 		Frames(1);
 		return true;

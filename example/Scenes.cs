@@ -107,10 +107,10 @@ public static class Scenes
 		menu.spark_ = Sound("Spark", loop: true).gameObject;
 
 		var bike = Obj("MenuBike", 0, 0.5f);
-		bike.transform.rotation = Quaternion.Euler(0, 180, 0);
 		Add<BikeControlMain>(bike);
-		Add<wheelspining>(Obj("FrontWheel", 0, 0.5f, 1, bike)).x = true;
-		Add<wheelspining>(Obj("BackWheel", 0, 0.5f, -1, bike)).x = true;
+		Add<wheelspining>(Obj("FrontWheel", 0, 0.5f, -1, bike)).x = true;
+		Add<wheelspining>(Obj("BackWheel", 0, 0.5f, 1, bike)).x = true;
+		bike.transform.rotation = Quaternion.Euler(0, 180, 0);
 		Camera(0, bike.transform);
 
 		var road = Obj("Road");
@@ -201,7 +201,7 @@ public static class Scenes
 		// Ahead on the road, the bike starting at x 7: what it meets riding straight, and what it reaches by tilting.
 		Thing("Boost", 7, 60, 2, true);
 		Thing("Ammo", 7, 90, 2, true);
-		Rival("Rider", 3.5f, 150, false, explosion);
+		Rival("Rival", 3.5f, 150, false, explosion);
 		Rival("Car1", 3.5f, 300, false, explosion);
 		Rival("Car2", 0, 400, true, explosion);
 		Thing("SideHurdle", 14, 600, 2, false);
@@ -237,7 +237,6 @@ public static class Scenes
 	static GameObject Bike(int i, GameControl control, SmoothFollow follow, GameObject bullet)
 	{
 		var bike = Obj("Bike" + i, 7, 0.5f, 0, tag: "Player");
-		bike.transform.rotation = Quaternion.Euler(0, 180, 0);
 		bike.AddComponent<Rigidbody>().mass = 100;
 		Box(bike, 1, 2, 2.5f);
 		Box(bike, 8, 2, 10, true);
@@ -284,6 +283,7 @@ public static class Scenes
 		doll.SetActive(false);
 		control_.rg_doll = control_.rg_doll_rigid = doll;
 		Add<setscore>(bike);
+		bike.transform.rotation = Quaternion.Euler(0, 180, 0);
 		bike.SetActive(false);
 		return bike;
 	}
