@@ -16,7 +16,7 @@ public class Play
 	public Play(string scene, params (string key, int value)[] prefs)
 	{
 		PlayerPrefs.DeleteAll();
-		PlayerPrefs.path = Path.GetTempFileName();
+		PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "motorbike-test-prefs.txt");
 		foreach (var (key, value) in prefs) PlayerPrefs.SetInt(key, value);
 		Random.InitState(1);
 		Engine.Out = output;

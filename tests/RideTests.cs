@@ -46,6 +46,18 @@ public class RideTests
 	}
 
 	[Fact]
+	public void ShowhelpTogglesTheHelpPicturesWhileHelpIsUnset()
+	{
+		var play = new Play("Mountains");
+		string help = play.Run("wait 0.1", "send Bike0 showhelp", "wait 0.1", "show");
+		Assert.Contains("DrawTexture help_ ", help);
+		Assert.Contains("DrawTexture help_1 ", help);
+		Assert.DoesNotContain("DrawTexture help_", play.Run("send Bike0 showhelp", "wait 0.1", "show"));
+		PlayerPrefs.SetInt("Help", 1);
+		Assert.DoesNotContain("DrawTexture help_", play.Run("send Bike0 showhelp", "wait 0.1", "show"));
+	}
+
+	[Fact]
 	public void TheHighScoreOnlyRises()
 	{
 		PlayerPrefs.SetFloat("HighScore", 0);
