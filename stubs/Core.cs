@@ -96,7 +96,6 @@ namespace UnityEngine
 		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
 		public AudioSource audio => gameObject.audio;
 		public Rigidbody rigidbody => gameObject.rigidbody;
-		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
 
 		/// <summary>A field-by-field copy for Instantiate; components with state of their own copy it here.</summary>
 		internal virtual Component Copy() => (Component)MemberwiseClone();

@@ -23,7 +23,6 @@ namespace StandIn
 		static bool building;
 		static object pendingLoad;
 		public static int frameCount;
-		public static string sceneName;
 		public static bool quitting;
 
 		/// <summary>The finger, in GUI coordinates (top-left origin); a tap also clicks the Button under it.</summary>
@@ -88,7 +87,6 @@ namespace StandIn
 			build();
 			building = false;
 			foreach (GameObject g in scene.ToList()) Wake(g);
-			sceneName = name;
 			Log($"scene {name}", false);
 		}
 
