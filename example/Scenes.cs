@@ -248,11 +248,11 @@ public static class Scenes
 		control_.anim = anim;
 		control_.game_control = control;
 		control_.maincam = follow;
-		control_.wheel_front = Obj("FrontWheel", 7, 0.5f, 1, bike).AddComponent<WheelCollider>();
-		control_.wheel_back = Obj("BackWheel", 7, 0.5f, -1, bike).AddComponent<WheelCollider>();
+		control_.wheel_front = Obj("FrontWheel", 7, 0.5f, -1, bike).AddComponent<WheelCollider>();
+		control_.wheel_back = Obj("BackWheel", 7, 0.5f, 1, bike).AddComponent<WheelCollider>();
 		foreach (WheelCollider w in new[] { control_.wheel_front, control_.wheel_back })
 			Add<wheelspin>(w.gameObject).wheelTransform = Obj("Mesh", 7, 0.5f, w.transform.position.z, w.gameObject).transform;
-		control_.nos_ = new[] { Obj("Flame0", 6.8f, 0.5f, -1.3f, bike), Obj("Flame1", 7.2f, 0.5f, -1.3f, bike) };
+		control_.nos_ = new[] { Obj("Flame0", 7.2f, 0.5f, 1.3f, bike), Obj("Flame1", 6.8f, 0.5f, 1.3f, bike) };
 		foreach (GameObject flame in control_.nos_) flame.SetActive(false);
 		control_.cheer = Sound("Cheer", bike);
 		control_.ohNo = Sound("OhNo", bike);
@@ -271,8 +271,8 @@ public static class Scenes
 		biker.gun_inhand.SetActive(false);
 		biker.gun_pocket = Obj("GunPocket", 7, 1, 0, rider);
 		biker.target_rotation = Obj("Aim", 7, 1.5f, 0, rider);
-		biker.bullet_point = Obj("BulletPoint", 7, 1.5f, 1, rider);
-		biker.bullet_point.transform.rotation = Quaternion.identity;
+		biker.bullet_point = Obj("BulletPoint", 7, 1.5f, -1, rider);
+		biker.bullet_point.transform.rotation = Quaternion.Euler(0, 180, 0);
 		biker.bullet = bullet;
 		control_.anim_biker = riderAnim;
 		control_.biker_ = biker;
@@ -283,6 +283,7 @@ public static class Scenes
 		doll.SetActive(false);
 		control_.rg_doll = control_.rg_doll_rigid = doll;
 		Add<setscore>(bike);
+		// Built facing +z, then turned to face the way the scripts expect: yaw 180, riding toward +z.
 		bike.transform.rotation = Quaternion.Euler(0, 180, 0);
 		bike.SetActive(false);
 		return bike;

@@ -71,13 +71,17 @@ public class FightTests
 	}
 
 	[Fact]
-	public void WithoutAmmoNoShotIsFired()
+	public void AShotSpendsAmmoOnlyWhenThereIsSomeAndFliesStraightWithoutATarget()
 	{
 		var play = new Play("Mountains");
 		Assert.DoesNotContain("shoot_btn", play.Run("show"));
 		play.Run("send Rider FireGun");
 		Assert.Equal(0, Control.biker_.ammo_count);
 		Assert.Equal(0, Engine.scene.Count(g => g.name == "Bullet(Clone)"));
+		Control.biker_.ammo_count = 1;
+		play.Run("send Rider FireGun", "wait 0.5");
+		Assert.Equal(0, Control.biker_.ammo_count);
+		Assert.True(Play.Find("Bullet(Clone)").transform.position.z > Play.Find("Bike0").transform.position.z + 50);
 	}
 
 	[Fact]
