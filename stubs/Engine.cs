@@ -99,13 +99,13 @@ namespace StandIn
 			UnityEngine.Physics.Step();
 			Broadcast("Update");
 			RunRoutines();
-			foreach (Animator a in Live<Animator>())
+			List<Animator> animators = Live<Animator>();
+			foreach (Animator a in animators)
 			{
 				a.stateTime += Time.deltaTime;
 				a.runtimeAnimatorController?.Evaluate(a);
 			}
-			foreach (Animator a in Live<Animator>())
-				foreach (Behaviour b in a.gameObject.components.OfType<MonoBehaviour>().ToList()) Call(b, "OnAnimatorIK");
+			foreach (Animator a in animators) Message(a.gameObject, "OnAnimatorIK", null, false);
 			Broadcast("LateUpdate");
 			GUI.calls.Clear();
 			foreach (Behaviour b in Behaviours())
@@ -135,8 +135,7 @@ namespace StandIn
 			new[] { go }.Concat(go.transform.children.SelectMany(c => Tree(c.gameObject)));
 
 		/// <summary>Behaviours that are awake, started and on active objects, in scene order.</summary>
-		static List<Behaviour> Behaviours() => scene.Where(g => g.activeInHierarchy)
-			.SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => b.started && b.enabled).Cast<Behaviour>().ToList();
+		static List<MonoBehaviour> Behaviours() => Live<MonoBehaviour>().Where(b => b.started && b.enabled).ToList();
 
 		/// <summary>The components of a type on active objects of the scene.</summary>
 		public static List<T> Live<T>() where T : Component => All<T>().Where(c => c.gameObject.activeInHierarchy).ToList();

@@ -65,10 +65,10 @@ namespace UnityEngine
 		internal static void Step()
 		{
 			float dt = Time.deltaTime;
-			List<WheelCollider> wheels = Engine.Live<WheelCollider>();
+			ILookup<Rigidbody, WheelCollider> wheels = Engine.Live<WheelCollider>().ToLookup(w => w.attachedRigidbody);
 			foreach (Rigidbody body in Engine.Live<Rigidbody>())
 			{
-				List<WheelCollider> own = wheels.Where(w => w.attachedRigidbody == body).ToList();
+				IEnumerable<WheelCollider> own = wheels[body];
 				foreach (WheelCollider w in own) body.velocity += w.transform.forward * (w.motorTorque / w.radius / body.mass * dt);
 				float brake = own.Sum(w => w.brakeTorque / w.radius / body.mass) * dt, speed = body.velocity.magnitude;
 				body.velocity = speed > brake ? body.velocity * ((speed - brake) / speed) : Vector3.zero;
@@ -78,11 +78,12 @@ namespace UnityEngine
 
 			var now = new HashSet<(GameObject, GameObject, bool)>();
 			List<Collider> boxes = Engine.Live<Collider>().Where(c => !(c is WheelCollider)).ToList();
+			List<bool> moving = boxes.Select(c => (bool)c.attachedRigidbody).ToList();
 			for (int i = 0; i < boxes.Count; i++)
 				for (int j = i + 1; j < boxes.Count; j++)
 				{
 					Collider a = boxes[i], b = boxes[j];
-					if (a.gameObject == b.gameObject || (!a.attachedRigidbody && !b.attachedRigidbody)) continue;
+					if (a.gameObject == b.gameObject || (!moving[i] && !moving[j])) continue;
 					Vector3 d = a.transform.position - b.transform.position, s = (a.size + b.size) / 2;
 					if (Math.Abs(d.x) < s.x && Math.Abs(d.y) < s.y && Math.Abs(d.z) < s.z)
 						now.Add((a.gameObject, b.gameObject, a.isTrigger || b.isTrigger));
