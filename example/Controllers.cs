@@ -6,6 +6,7 @@ using UnityEngine;
 public class PlayedController : RuntimeAnimatorController
 {
 	readonly bool rider;
+	float toAction = -1;
 	public PlayedController(bool rider) { this.rider = rider; }
 
 	public override void Evaluate(Animator a)
@@ -23,13 +24,13 @@ public class PlayedController : RuntimeAnimatorController
 			case "Blend Tree":
 				bool fight = !rider || special == 5;
 				if (special == 25) a.Play("Nitro");
-				else if (special >= 1 && special <= 4) a.Play("Action");
+				else if (toAction >= 0 || special >= 1 && special <= 4) ToAction(a);
 				else if (rider && special == 5 && hit == 3) a.Play("MotorbikeShoot");
 				else if (fight && hit == 1) a.Play("punch");
 				else if (fight && hit == 2) a.Play("kick");
 				break;
 			case "Nitro": if (special != 25) a.Play("Blend Tree"); break;
-			case "Action": Clip(a, 1); break;
+			case "Action": Clip(a, 3); break;
 			case "punch":
 				if (rider) Clip(a, 0.5f);
 				else Clip(a, 0.5f, "Blend Tree", (0f, "HitEnemyLeft"), (0.45f, "HitEnemyLeftFalse"));
@@ -43,6 +44,16 @@ public class PlayedController : RuntimeAnimatorController
 				break;
 			case "holster": Clip(a, 0.1f); break;
 		}
+	}
+
+	/// <summary>The rider goes on to the stunt at once; the bike after a short transition, begun once and ended even
+	/// if the stunt's parameter is let go. As in Unity, the animator reports the old state until the transition ends.</summary>
+	void ToAction(Animator a)
+	{
+		toAction = rider ? 1 : toAction < 0 ? 0 : toAction + Time.deltaTime;
+		if (toAction < 0.1f) return;
+		toAction = -1;
+		a.Play("Action");
 	}
 
 	/// <summary>Fires the events the last frame passed over, and goes on to the next state at the clip's end.</summary>

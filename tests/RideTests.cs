@@ -99,36 +99,46 @@ public class RideTests
 		Assert.Equal(100, Control.boost_amoutn);
 	}
 
-	[Fact]
-	public void EachFinishedStuntPays10()
+	/// <summary>Runs frames until the bike's animator enters or leaves the stunt; returns the special it entered with.</summary>
+	static int UntilStunt(Play play, bool enter)
 	{
-		var play = new Play("Mountains");
-		play.Run("wait 1", "hold 80 710", "wait 0.5");
-		Assert.Equal("Action", Control.anim.state);
-		Assert.Equal(10, PlayerPrefs.GetInt("Cash"));
-		play.Run("wait 2.5", "release", "wait 2");
-		int cash = PlayerPrefs.GetInt("Cash");
-		Assert.True(cash >= 20 && cash % 10 == 0);
-		play.Run("wait 2");
-		Assert.Equal(cash, PlayerPrefs.GetInt("Cash"));
-		Assert.Equal("Blend Tree", Control.anim.state);
+		int special = Control.anim.GetInteger("special");
+		for (int frame = 0; frame < 300 && (Control.anim.state == "Action") != enter; frame++)
+		{
+			special = Control.anim.GetInteger("special");
+			play.Run("wait 0.016");
+		}
+		Assert.Equal(enter, Control.anim.state == "Action");
+		return special;
 	}
 
 	[Fact]
-	public void PassingACarDuringAStuntPays15OnceIn2Seconds()
+	public void EachStuntInTurnPays10Once()
 	{
 		var play = new Play("Mountains");
-		play.Run("wait 1");
-		Collider car = Play.Get<Collider>("Car1");
-		Control.OnTriggerStay(car);
-		Assert.Equal(0, PlayerPrefs.GetInt("Cash"));
-		Control.anim.Play("Action");
-		Control.OnTriggerStay(car);
-		Control.OnTriggerStay(car);
-		Assert.Equal(15, PlayerPrefs.GetInt("Cash"));
-		play.Run("wait 2.1");
-		Control.anim.Play("Action");
-		Control.OnTriggerStay(car);
+		play.Run("wait 1.3", "hold 80 710", "wait 0.05", "release", "wait 4");
+		Assert.Equal(10, PlayerPrefs.GetInt("Cash"));
+		Assert.Equal("Blend Tree", Control.anim.state);
+		play.Run("hold 80 710");
+		for (int stunt = 1; stunt <= 5; stunt++)
+		{
+			int cash = PlayerPrefs.GetInt("Cash");
+			Assert.Equal(stunt % 4 + 1, UntilStunt(play, true));
+			play.Run("wait 0.1");
+			Assert.Equal(cash + 10, PlayerPrefs.GetInt("Cash"));
+			UntilStunt(play, false);
+		}
+	}
+
+	[Fact]
+	public void PassingACarLateInAStuntPays15()
+	{
+		var play = new Play("Mountains");
+		play.Run("wait 2.7", "hold 80 710", "wait 8");
 		Assert.Equal(30, PlayerPrefs.GetInt("Cash"));
+		Assert.True(Z("Car1") > Z("Bike0"));
+		play.Run("wait 1.2");
+		Assert.True(Z("Car1") < Z("Bike0"));
+		Assert.Equal(45, PlayerPrefs.GetInt("Cash"));
 	}
 }
