@@ -25,14 +25,20 @@ public class FightTests
 		var play = new Play("Mountains");
 		Assert.Contains("Label ammo_style \"12\"", play.Run("wait 3.5", "show"));
 		play.Run("hold 1180 700", "wait 0.6");
-		Assert.Equal(11, Control.biker_.ammo_count);
 		Assert.Same(Play.Find("Rival").transform, Play.Get<Bullet>("Bullet(Clone)").target);
-		play.Run("wait 2.6");
-		Assert.True(Rival.dest_);
+		for (int round = 1; round <= 3; round++)
+		{
+			play.Run("wait 0.5");
+			Assert.Equal(12 - round, Control.biker_.ammo_count);
+			Assert.Equal(round < 3 ? 3 - round : 1, Rival.power_);
+			Assert.Equal(round == 3, Rival.dest_);
+			Assert.Equal(round == 3 ? 1 : 0, Play.Count("Explosion"));
+			play.Run("wait 0.6");
+		}
 		GameObject explosion = Play.Find("Explosion(Clone)");
-		play.Run("release", "wait 0.5");
+		play.Run("release");
 		Assert.Equal("CarDestroy", Play.Find("Rival").tag);
-		play.Run("wait 4.6");
+		play.Run("wait 5.1");
 		Assert.False(explosion);
 	}
 

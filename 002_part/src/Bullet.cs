@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The bullet that BikerControl.FireGun spawns: it flies toward the target sent with SelectTarget, or
-/// straight on without one. Rivals take damage from its Bullet tag.
+/// The bullet that BikerControl.FireGun spawns: it flies to the target sent with SelectTarget and stays on it,
+/// so it hits once, or straight on without one. Rivals take damage from its Bullet tag.
 /// </summary>
 public class Bullet : MonoBehaviour {
 
@@ -15,7 +15,8 @@ public class Bullet : MonoBehaviour {
 	
 	public void Update () {
 		if (target)
-			transform.LookAt (target);
-		transform.position += transform.forward * speed * Time.deltaTime;
+			transform.position = Vector3.MoveTowards (transform.position, target.position, speed * Time.deltaTime);
+		else
+			transform.position += transform.forward * speed * Time.deltaTime;
 	}
 }
