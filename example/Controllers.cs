@@ -50,8 +50,8 @@ public class PlayedController : RuntimeAnimatorController
 	/// if the stunt's parameter is let go. As in Unity, the animator reports the old state until the transition ends.</summary>
 	void ToAction(Animator a)
 	{
-		toAction = rider ? 1 : toAction < 0 ? 0 : toAction + Time.deltaTime;
-		if (toAction < 0.1f) return;
+		toAction = toAction < 0 ? 0 : toAction + Time.deltaTime;
+		if (!rider && toAction < 0.1f) return;
 		toAction = -1;
 		a.Play("Action");
 	}
