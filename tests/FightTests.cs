@@ -74,6 +74,10 @@ public class FightTests
 		play.Run("send Rival GetHit", "send Rival GetHit", "wait 0.1");
 		Assert.True(Rival.dest_);
 		Assert.Equal(1, Engine.scene.Count(g => g.name == "Explosion(Clone)"));
+		// Hit below 40 km/h, while its wheels still had torque: the wreck coasts on.
+		Vector3 coasting = Rival.rigidbody.velocity;
+		play.Run("wait 1");
+		Assert.Equal(coasting, Rival.rigidbody.velocity);
 	}
 
 	[Fact]

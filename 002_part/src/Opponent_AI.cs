@@ -254,6 +254,9 @@ public class Opponent_AI : MonoBehaviour
         // Heavier mass makes the wreck harder for the player to push aside.
         gameObject.rigidbody.mass = 50;
         dest_ = true;
+        // Update returns early from now on, so the torque it last gave is taken off here.
+        wheels_[0].motorTorque = 0;
+        wheels_[1].motorTorque = 0;
         Instantiate(explode, gameObject.transform.position, Quaternion.identity);
         yield return new WaitForSeconds(0.8f);
         // Retagging comes 0.8 s after the explosion spawns, so anything keyed on this tag reacts
