@@ -156,6 +156,7 @@ public class MainUi : MonoBehaviour
 				PlayerPrefs.SetInt("Sound",1);
 				
 				objsound_.audio.Stop();
+				spark_.audio.Stop();
 				if(PlayerPrefs.GetInt("SendAnalytics",0)==0)
 				gameObject.SendMessage( "ButtonPressed" , "Sound_On" );
 			}
