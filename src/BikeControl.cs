@@ -438,7 +438,7 @@ PlayerPrefs.SetFloat("HighScore", distance);
 /// </summary>
 public static void AutoResize(int screenWidth, int screenHeight)
 {
-Vector2 scale = new Vector2(((float)Screen.width) / UnityBuiltins.parseFloat(screenWidth),((float)Screen.height) / UnityBuiltins.parseFloat(screenHeight));
+Vector2 scale = new Vector2(Screen.width / UnityBuiltins.parseFloat(screenWidth),Screen.height / UnityBuiltins.parseFloat(screenHeight));
 GUI.matrix = Matrix4x4.TRS(Vector3.zero,Quaternion.identity,new Vector3(scale.x,scale.y,1f));
 }
 
@@ -693,10 +693,10 @@ public virtual void Awake()
 {
 Swidth = 1280;
 Sheight = 800;
-ratio.x = ((float)Screen.width) / Swidth;
-ratio.y = ((float)Screen.height) / Sheight;
-touchZone = new Rect(((float)Screen.width) / 5.12f,((float)Screen.height) - 120 * ratio.x - 10,480 * ratio.x,120 * ratio.x);
-StunttouchZone = new Rect(1.0f,((float)Screen.height) - 140 * ratio.x - 20,170 * ratio.x,140 * ratio.x);
+ratio.x = Screen.width / Swidth;
+ratio.y = Screen.height / Sheight;
+touchZone = new Rect(Screen.width / 5.12f,Screen.height - 120 * ratio.x - 10,480 * ratio.x,120 * ratio.x);
+StunttouchZone = new Rect(1.0f,Screen.height - 140 * ratio.x - 20,170 * ratio.x,140 * ratio.x);
 }
 
 /// <summary>

@@ -134,7 +134,7 @@ public class GameControl : MonoBehaviour
 
     public virtual void PausePopUp()
     {
-        GUI.DrawTexture(new Rect(0, 0, 1280, 800), pause_bg);
+        GUI.DrawTexture(new Rect(0, 0, Swidth, Sheight), pause_bg);
         if (GUI.Button(new Rect(Swidth * 0.59f, Sheight * 0.88f, 300, 100), string.Empty, menu_btn))
         {
             Time.timeScale = 1;

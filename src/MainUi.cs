@@ -90,7 +90,7 @@ public class MainUi : MonoBehaviour
 	}
 	
 	public virtual void  Quit_PopUp() { print("Quit_PopUp");
-		GUI.DrawTexture(new Rect(0,0,1280,800) , quit_);	
+		GUI.DrawTexture(new Rect(0,0,nW,nH) , quit_);	
 		if(GUI.Button(new Rect(nW*0.57f,nH*0.88f,250,100),"",yes_ )){
 			Application.Quit();
 		}
@@ -101,7 +101,7 @@ public class MainUi : MonoBehaviour
 	}
 	
 	public virtual void  HelpPanel() { print("helpPanel");
-		GUI.DrawTexture(new Rect(0,0,1280,800) , hp);
+		GUI.DrawTexture(new Rect(0,0,nW,nH) , hp);
 		if(GUI.Button(new Rect(nW*0.4f,nH*0.4f,250,100),"",backhp)){
 		print("No help");
 		PlayerPrefs.SetInt("ads",3);
@@ -134,7 +134,7 @@ public class MainUi : MonoBehaviour
 	/// </summary>
 	public virtual void  OnGUI (){
 		// Call AutoResize to ensure proper GUI scaling
-		AutoResize((int)nW, (int)nH);
+		AutoResize(nW, nH);
 		
 		if(splash_){
 
