@@ -26,22 +26,14 @@ public virtual void Start()
 
 public virtual void Update()
 {
-float firstX = 0.0f;
-Vector3 firstPos = new Vector3();
-float secondX = 0.0f;
-Vector3 secondPos = new Vector3();
-int resetX = 0;
-Vector3 resetPos = new Vector3();
 // Only road_[0] and road_[1] are moved, so the array needs at least two pieces.
 if ( !( road_[i].transform.position.x <= 0.02f ) )
 {
-firstX = road_[0].transform.position.x - Time.deltaTime * speed;
-firstPos = road_[0].transform.position;
-firstPos.x = firstX;
+Vector3 firstPos = road_[0].transform.position;
+firstPos.x = road_[0].transform.position.x - Time.deltaTime * speed;
 road_[0].transform.position = firstPos;
-secondX = road_[1].transform.position.x - Time.deltaTime * speed;
-secondPos = road_[1].transform.position;
-secondPos.x = secondX;
+Vector3 secondPos = road_[1].transform.position;
+secondPos.x = road_[1].transform.position.x - Time.deltaTime * speed;
 road_[1].transform.position = secondPos;
 }
 else
@@ -56,9 +48,8 @@ else
 i++;
 }
 // A piece reset to x = 124 sits one road length ahead of the piece at x = 0.
-resetX = 124;
-resetPos = road_[i].transform.position;
-resetPos.x = resetX;
+Vector3 resetPos = road_[i].transform.position;
+resetPos.x = 124;
 road_[i].transform.position = resetPos;
 }
 }

@@ -88,9 +88,8 @@ meeter_.normal.textColor = Color.red;
 boost_btn.normal.textColor = Color.blue;
 boost_btn.hover.textColor = Color.red;
 speed_ = norm_speed;
-float startVelocityZ = 1.2f;
 Vector3 velocity = rigidbody.velocity;
-velocity.z = startVelocityZ;
+velocity.z = 1.2f;
 rigidbody.velocity = velocity;
 if ( PlayerPrefs.GetInt("Sound", 0) == 0)
 {
@@ -191,8 +190,6 @@ tilt.x = tilt.x * 0.5f * ( currentSpeed / norm_speed ) * 1.5f;
 a.x = Mathf.Round(tilt.x * 100);
 if ( !( anim.GetBool("crash") ) )
 {
-float angleZ = 0.0f;
-Vector3 angles = new Vector3();
 // Nitro needs the button held, the start animation finished and boost above zero; it drains 10
 // units per second.
 if ( Fire_Btn && start_ && !( boost_amoutn <= 0 ) )
@@ -203,9 +200,8 @@ anim_biker.SetInteger("special", 25);
 speed_ = max_speed;
 if ( !( help_bool ) )
 {
-angleZ = tilt_max * tilt.x;
-angles = gameObject.transform.eulerAngles;
-angles.z = angleZ;
+Vector3 angles = gameObject.transform.eulerAngles;
+angles.z = tilt_max * tilt.x;
 gameObject.transform.eulerAngles = angles;
 }
 wheel_back.brakeTorque = 0.0f;
@@ -298,9 +294,8 @@ cheer_ = true;
 }
 if ( !( help_bool ) )
 {
-angleZ = tilt_max * tilt.x;
-angles = gameObject.transform.eulerAngles;
-angles.z = angleZ;
+Vector3 angles = gameObject.transform.eulerAngles;
+angles.z = tilt_max * tilt.x;
 gameObject.transform.eulerAngles = angles;
 }
 }
@@ -332,9 +327,8 @@ wheel_back.motorTorque = 0.0f;
 speed_ = norm_speed;
 if ( !( help_bool ) )
 {
-angleZ = ( tilt_max + 10 ) * tilt.x;
-angles = gameObject.transform.eulerAngles;
-angles.z = angleZ;
+Vector3 angles = gameObject.transform.eulerAngles;
+angles.z = ( tilt_max + 10 ) * tilt.x;
 gameObject.transform.eulerAngles = angles;
 }
 anim.SetFloat("speed", 0.0f);
@@ -345,19 +339,16 @@ nos_[1].active = false;
 }
 }
 // Yaw is forced to 180 every frame so physics cannot turn the bike off the road line.
-int angleY = 180;
 Vector3 rotation = gameObject.transform.eulerAngles;
-rotation.y = angleY;
+rotation.y = 180;
 gameObject.transform.eulerAngles = rotation;
 // Sideways move is a.x / 5 per second; a.x = 100 moves 20 units per second.
-float newX = gameObject.transform.position.x + Time.deltaTime * a.x / 5;
 Vector3 position = gameObject.transform.position;
-position.x = newX;
+position.x = gameObject.transform.position.x + Time.deltaTime * a.x / 5;
 gameObject.transform.position = position;
 // Keeps the bike between x = 0.05 and 14.7, the road width.
-float clampedX = Mathf.Clamp(gameObject.transform.position.x, 0.05f, 14.7f);
 Vector3 clampedPosition = gameObject.transform.position;
-clampedPosition.x = clampedX;
+clampedPosition.x = Mathf.Clamp(gameObject.transform.position.x, 0.05f, 14.7f);
 gameObject.transform.position = clampedPosition;
 }
 else
@@ -471,8 +462,7 @@ public virtual void CashHandle(int cash)
 if ( cash == 100 )
 {
 cash_time = 2;
-int totalCash = 0;
-totalCash = PlayerPrefs.GetInt("Cash", 0);
+int totalCash = PlayerPrefs.GetInt("Cash", 0);
 totalCash += 15;
 showcash_anim15.SendMessage("PlayAnimation", 0);
 PlayerPrefs.SetInt("Cash", totalCash);
@@ -480,8 +470,7 @@ PlayerPrefs.SetInt("Cash", totalCash);
 if ( cash == 10 )
 {
 cash_time = 2;
-int totalCash = 0;
-totalCash = PlayerPrefs.GetInt("Cash", 0);
+int totalCash = PlayerPrefs.GetInt("Cash", 0);
 totalCash += 10;
 showcash_anim10.SendMessage("PlayAnimation", 0);
 PlayerPrefs.SetInt("Cash", totalCash);

@@ -18,12 +18,9 @@ public virtual void Start()
 
 public virtual void Update()
 {
-float newZ = 0.0f;
-Vector3 position = new Vector3();
+Vector3 position = gameObject.transform.position;
 // Time.deltaTime keeps the speed the same at any frame rate.
-newZ = gameObject.transform.position.z + Time.deltaTime * 30;
-position = gameObject.transform.position;
-position.z = newZ;
+position.z = gameObject.transform.position.z + Time.deltaTime * 30;
 gameObject.transform.position = position;
 }
 

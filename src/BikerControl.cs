@@ -47,7 +47,7 @@ public class BikerControl : MonoBehaviour {
 			
 			
 		 	if(target_obj != null){
-				// Aims 1.2 units above the target's pivot; FireGun uses the same offset.
+				// Aims 1.2 units above the target's pivot.
 				Vector3  target_weapon = new Vector3(target_obj.transform.position.x,target_obj.transform.position.y + 1.2f,target_obj.transform.position.z) ;
 				target_rotation.transform.LookAt(target_weapon);
 		 	
@@ -166,7 +166,6 @@ public class BikerControl : MonoBehaviour {
 				audio.Play();
 			
 			if(target_obj!=null){
-				Vector3  target_weapon = new Vector3(target_obj.transform.position.x,target_obj.transform.position.y + 1.2f,target_obj.transform.position.z) ;
 				GameObject instance=(GameObject)Instantiate(bullet,bullet_point.transform.position,bullet_point.transform.rotation) ;
 				// The bullet is unparented so it does not move with the bike after firing.
 				instance.transform.parent=null;
