@@ -66,14 +66,14 @@ public class Opponent_AI_Main : MonoBehaviour
 
     public virtual void AI()
     {
-        RaycastHit hit;
+        RaycastHit hitRight;
         RaycastHit hitLeft;
         Physics.Raycast(new Vector3(transform.position.x, transform.position.y + 1, transform.position.z), Vector3.left, out hitLeft, 100);
-        Physics.Raycast(new Vector3(transform.position.x, transform.position.y + 1, transform.position.z), Vector3.right, out hit, 100);
+        Physics.Raycast(new Vector3(transform.position.x, transform.position.y + 1, transform.position.z), Vector3.right, out hitRight, 100);
         bool Right = false;
         bool Left = false;
         // Distance stays 0 when a ray hits nothing, so an open side counts as blocked.
-        if (hit.distance > 4.5f)
+        if (hitRight.distance > 4.5f)
         {
             Right = true;
         }
@@ -104,11 +104,9 @@ public class Opponent_AI_Main : MonoBehaviour
 
         // Eases toward des_x by 0.2*deltaTime of the gap per frame, so lane changes are slow and
         // never quite reach the target.
-        float alfa_z = Mathf.Lerp(gameObject.transform.position.x, des_x, Time.deltaTime * 0.2f);
-
-        Vector3 tmp3 = gameObject.transform.position;
-        tmp3.x = alfa_z;
-        gameObject.transform.position = tmp3;
+        Vector3 position = gameObject.transform.position;
+        position.x = Mathf.Lerp(gameObject.transform.position.x, des_x, Time.deltaTime * 0.2f);
+        gameObject.transform.position = position;
         cur_x = gameObject.transform.position.x;
         // Steers only while more than 0.75 off target; inside that band it straightens so the
         // wheels do not jitter near the lane center.
@@ -123,69 +121,58 @@ public class Opponent_AI_Main : MonoBehaviour
 
     public virtual void StraightLine()
     {
-        float alfa = Mathf.LerpAngle(w_l.localEulerAngles.y, 0, Time.deltaTime * 4);
-        Vector3 tmp_1 = w_l.localEulerAngles;
-        tmp_1.y = alfa;
-        w_l.localEulerAngles = tmp_1;
+        Vector3 left_angles = w_l.localEulerAngles;
+        left_angles.y = Mathf.LerpAngle(w_l.localEulerAngles.y, 0, Time.deltaTime * 4);
+        w_l.localEulerAngles = left_angles;
 
-        float alfa_1 = Mathf.LerpAngle(w_r.localEulerAngles.y, 0, Time.deltaTime * 4);
-        Vector3 tmp = w_r.localEulerAngles;
-        tmp.y = alfa_1;
-        w_r.localEulerAngles = tmp;
+        Vector3 right_angles = w_r.localEulerAngles;
+        right_angles.y = Mathf.LerpAngle(w_r.localEulerAngles.y, 0, Time.deltaTime * 4);
+        w_r.localEulerAngles = right_angles;
 
-        float alfa_2 = Mathf.LerpAngle(gameObject.transform.localEulerAngles.y, -90, Time.deltaTime * 2);
-        Vector3 tmp2 = gameObject.transform.localEulerAngles;
-        tmp2.y = alfa_2;
-        gameObject.transform.localEulerAngles = tmp2;
+        Vector3 body_angles = gameObject.transform.localEulerAngles;
+        body_angles.y = Mathf.LerpAngle(gameObject.transform.localEulerAngles.y, -90, Time.deltaTime * 2);
+        gameObject.transform.localEulerAngles = body_angles;
 
         // Pitch and roll are forced to zero each frame so collisions cannot tip the body over.
-        int x = 0;
-        Vector3 tmp3 = gameObject.transform.eulerAngles;
-        tmp3.x = x;
-        gameObject.transform.eulerAngles = tmp3;
+        Vector3 pitch_angles = gameObject.transform.eulerAngles;
+        pitch_angles.x = 0;
+        gameObject.transform.eulerAngles = pitch_angles;
 
-        int z = 0;
-        Vector3 tmp4 = gameObject.transform.eulerAngles;
-        tmp4.z = z;
-        gameObject.transform.eulerAngles = tmp4;
+        Vector3 roll_angles = gameObject.transform.eulerAngles;
+        roll_angles.z = 0;
+        gameObject.transform.eulerAngles = roll_angles;
     }
 
     public virtual void LineChangeleft()
     {
-        float alfa = Mathf.LerpAngle(w_l.localEulerAngles.y, -30, Time.deltaTime * 2);
-        Vector3 tmp_1 = w_l.localEulerAngles;
-        tmp_1.y = alfa;
-        w_l.localEulerAngles = tmp_1;
+        Vector3 left_angles = w_l.localEulerAngles;
+        left_angles.y = Mathf.LerpAngle(w_l.localEulerAngles.y, -30, Time.deltaTime * 2);
+        w_l.localEulerAngles = left_angles;
 
-        float alfa_1 = Mathf.LerpAngle(w_r.localEulerAngles.y, -30, Time.deltaTime * 2);
-        Vector3 tmp = w_r.localEulerAngles;
-        tmp.y = alfa_1;
-        w_r.localEulerAngles = tmp;
+        Vector3 right_angles = w_r.localEulerAngles;
+        right_angles.y = Mathf.LerpAngle(w_r.localEulerAngles.y, -30, Time.deltaTime * 2);
+        w_r.localEulerAngles = right_angles;
 
         // Body turns to yaw -100 to lean toward -x; LineChangeright uses -80 for +x around the -90
         // heading.
-        float alfa_2 = Mathf.LerpAngle(gameObject.transform.localEulerAngles.y, -100, Time.deltaTime);
-        Vector3 tmp2 = gameObject.transform.localEulerAngles;
-        tmp2.y = alfa_2;
-        gameObject.transform.localEulerAngles = tmp2;
+        Vector3 body_angles = gameObject.transform.localEulerAngles;
+        body_angles.y = Mathf.LerpAngle(gameObject.transform.localEulerAngles.y, -100, Time.deltaTime);
+        gameObject.transform.localEulerAngles = body_angles;
     }
 
     public virtual void LineChangeright()
     {
-        float alfa = Mathf.LerpAngle(w_l.localEulerAngles.y, 30, Time.deltaTime);
-        Vector3 tmp_1 = w_l.localEulerAngles;
-        tmp_1.y = alfa;
-        w_l.localEulerAngles = tmp_1;
+        Vector3 left_angles = w_l.localEulerAngles;
+        left_angles.y = Mathf.LerpAngle(w_l.localEulerAngles.y, 30, Time.deltaTime);
+        w_l.localEulerAngles = left_angles;
 
-        float alfa_1 = Mathf.LerpAngle(w_r.localEulerAngles.y, 30, Time.deltaTime);
-        Vector3 tmp = w_r.localEulerAngles;
-        tmp.y = alfa_1;
-        w_r.localEulerAngles = tmp;
+        Vector3 right_angles = w_r.localEulerAngles;
+        right_angles.y = Mathf.LerpAngle(w_r.localEulerAngles.y, 30, Time.deltaTime);
+        w_r.localEulerAngles = right_angles;
 
-        float alfa_2 = Mathf.LerpAngle(gameObject.transform.localEulerAngles.y, -80, Time.deltaTime);
-        Vector3 tmp2 = gameObject.transform.localEulerAngles;
-        tmp2.y = alfa_2;
-        gameObject.transform.localEulerAngles = tmp2;
+        Vector3 body_angles = gameObject.transform.localEulerAngles;
+        body_angles.y = Mathf.LerpAngle(gameObject.transform.localEulerAngles.y, -80, Time.deltaTime);
+        gameObject.transform.localEulerAngles = body_angles;
     }
 
     public virtual void OnCollisionEnter(Collision obj)
